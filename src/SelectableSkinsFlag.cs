@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Flag skin holder. price is indexed in parallel with skins.
+/// </summary>
+public class SelectableSkinsFlag : MonoBehaviour {
+
+	public Texture[] skins;
+    public int[] price;
+    public Material mat;
+
+    [HideInInspector]
+	public int currentSkin;
+	public string parameterName = "SkinsFlag";
+
+	// Use this for initialization
+	void Start () {
+
+    }
+	
+	/// <summary>
+	/// Preview only. Apply stores the flag index under parameterName.
+	/// </summary>
+	public void SetSkin(int num)
+    {	
+        currentSkin = num;
+		mat.SetTexture("_MainTex", skins[num]);
+	}
+
+	public void Apply()
+    {
+        PlayerPrefs.SetInt(parameterName, currentSkin);
+    }
+
+	public int GetCurrentPrice () {
+        currentSkin = Mathf.Clamp(currentSkin, 0, skins.Length);
+        return price[currentSkin];
+        
+    }
+	
+}
