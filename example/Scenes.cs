@@ -96,14 +96,18 @@ public static class Scenes
     }
 
     /// <summary>
-    /// A panel's GUI: the panel, Select, Buy, the price, the buying dialog and the no-money dialog.
+    /// A panel's GUI, wired into the fields that the garage's four controllers share by name.
     /// </summary>
-    static GameObject[] Panel(Transform ui, string name, bool active)
+    static GameObject Panel(dynamic controller, Transform ui, string name, bool active, GameObject money)
     {
         GameObject panel = Make(name, ui, null, active);
-        return new[] { panel, Make(name + "Select", panel.transform, "Select"), Make(name + "Buy", panel.transform, "Buy"),
-            Make(name + "Price", panel.transform, ""), Make(name + "BuyDialog", panel.transform, "Buy it?", false),
-            Make(name + "NoMoneyDialog", panel.transform, "Not enough coins", false) };
+        controller.buttonSelect = Make(name + "Select", panel.transform, "Select");
+        controller.buttonBuy = Make(name + "Buy", panel.transform, "Buy");
+        controller.textPrice = Make(name + "Price", panel.transform, "");
+        controller.dialogBuying = Make(name + "BuyDialog", panel.transform, "Buy it?", false);
+        controller.dialogNoMoney = Make(name + "NoMoneyDialog", panel.transform, "Not enough coins", false);
+        controller.textMoney = money;
+        return panel;
     }
 
     public static GarageController Garage(GameObject[] cars)
@@ -114,50 +118,21 @@ public static class Scenes
         GameObject garage = Make("Garage", null);
 
         GarageController controller = garage.AddComponent<GarageController>();
-        GameObject[] car = Panel(ui, "Car", true);
+        Transform carPanel = Panel(controller, ui, "Car", true, money).transform;
         controller.carPrefabs = cars;
         controller.carPrices = new[] { 0, 100, 250, 500, 1000, 3 };
         controller.spawnPoint = spawnPoint;
-        controller.buttonSelect = car[1];
-        controller.buttonBuy = car[2];
-        controller.textPrice = car[3];
-        controller.dialogBuying = car[4];
-        controller.dialogNoMoney = car[5];
-        controller.textMoney = money;
         controller.textGoldCoins = Make("GoldCoinsAmount", Make("GoldCoins", ui).transform, "");
-        controller.textSelected = Make("Selected", car[0].transform, "Selected");
-        controller.goldCoinsPrice = Make("GoldCoinsPrice", car[0].transform, "Price: 3 Gold Coins");
+        controller.textSelected = Make("Selected", carPanel, "Selected");
+        controller.goldCoinsPrice = Make("GoldCoinsPrice", carPanel, "Price: 3 Gold Coins");
 
         WheelGarageController wheels = garage.AddComponent<WheelGarageController>();
-        GameObject[] wheel = Panel(ui, "Wheels", false);
-        wheels.panelWheels = wheel[0];
-        wheels.buttonSelect = wheel[1];
-        wheels.buttonBuy = wheel[2];
-        wheels.textPrice = wheel[3];
-        wheels.dialogBuying = wheel[4];
-        wheels.dialogNoMoney = wheel[5];
-        wheels.textMoney = money;
-
+        wheels.panelWheels = Panel(wheels, ui, "Wheels", false, money);
         SkinsFlagGarageController flags = garage.AddComponent<SkinsFlagGarageController>();
-        GameObject[] flag = Panel(ui, "Flags", false);
-        flags.panelSkins = flag[0];
-        flags.buttonSelect = flag[1];
-        flags.buttonBuy = flag[2];
-        flags.textPrice = flag[3];
-        flags.dialogBuying = flag[4];
-        flags.dialogNoMoney = flag[5];
-        flags.textMoney = money;
-
+        flags.panelSkins = Panel(flags, ui, "Flags", false, money);
         SkinsGarageController skins = garage.AddComponent<SkinsGarageController>();
-        GameObject[] skin = Panel(ui, "Skins", false);
-        skins.panelSkins = skin[0];
-        skins.buttonSelect = skin[1];
-        skins.buttonBuy = skin[2];
-        skins.textPrice = skin[3];
-        skins.dialogBuying = skin[4];
-        skins.dialogNoMoney = skin[5];
-        skins.textMoney = money;
-        skins.skinsImage = Enumerable.Range(0, 3).Select(i => Make("SkinIcon" + i, skin[0].transform).AddComponent<Image>()).ToArray();
+        skins.panelSkins = Panel(skins, ui, "Skins", false, money);
+        skins.skinsImage = Enumerable.Range(0, 3).Select(i => Make("SkinIcon" + i, skins.panelSkins.transform).AddComponent<Image>()).ToArray();
 
         Make("Ads", null).AddComponent<AdsManager>().rewardCoins = 250;
         GameObject cam = Make("Camera", null);

@@ -177,12 +177,15 @@ public class GarageController : MonoBehaviour
     }
 
     /// <summary>
-    /// Other cars subtract their price from Money. Any purchase also saves the car as selected.
+    /// Car 5 subtracts its price from ExtraCoinsAmount and other cars from Money. Any purchase also
+    /// saves the car as selected.
     /// </summary>
     public void PlayerBuyCar()
     {
         if(curCarIndex == 5)
         {
+            PlayerPrefs.SetInt("ExtraCoinsAmount", PlayerPrefs.GetInt("ExtraCoinsAmount", 0) - carPrices[curCarIndex]);
+            UpdateTextMoney();
         } else
         {
             PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money", 0) - carPrices[curCarIndex]);

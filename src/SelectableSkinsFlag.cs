@@ -15,7 +15,11 @@ public class SelectableSkinsFlag : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-
+        currentSkin = PlayerPrefs.GetInt(parameterName, 0);
+        if (mat)
+        {
+            mat.SetTexture("_MainTex", skins[currentSkin]);
+        }
     }
 	
 	/// <summary>

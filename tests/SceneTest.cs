@@ -1,5 +1,6 @@
 using StandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,4 +19,6 @@ public abstract class SceneTest
         cars = Scenes.Cars();
         Host.NewScene();
     }
+
+    protected static string Text(GameObject go) => go.GetComponent<Text>().text;
 }
