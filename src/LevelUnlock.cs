@@ -28,6 +28,10 @@ public class LevelUnlock : MonoBehaviour {
             {
                 PlayerPrefs.SetInt("CoinStars" + currentLevelNum, coinStars);
             }
+            if (FindObjectOfType<CoinsStars>().extraCoinCollected)
+            {
+                PlayerPrefs.SetInt("GoldCoin" + currentLevelNum, 1);
+            }
         }
     }
 }

@@ -51,8 +51,8 @@ public class Settings : MonoBehaviour
         {
             foreach (AudioSource source in sources)
             {
-                // Unmuting does not restart sources that were stopped when muting.
                 source.mute = false;
+                source.Play();
             }
         }
     }
