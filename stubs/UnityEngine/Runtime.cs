@@ -109,7 +109,6 @@ namespace UnityEngine
         public bool freezeRotation;
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SpaceAttribute : Attribute
     {
         public SpaceAttribute(float height)
@@ -117,7 +116,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
         public HeaderAttribute(string header)
@@ -125,7 +123,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspectorAttribute : Attribute
     {
     }
