@@ -45,7 +45,7 @@ public class SelectableSkins : MonoBehaviour {
     }
 
 	public int GetCurrentPrice () {
-        currentSkin = Mathf.Clamp(currentSkin, 0, skins.Length);
+        currentSkin = Mathf.Clamp(currentSkin, 0, skins.Length - 1);
         return price[currentSkin];
         
     }

@@ -37,7 +37,7 @@ public class SelectableSkinsFlag : MonoBehaviour {
     }
 
 	public int GetCurrentPrice () {
-        currentSkin = Mathf.Clamp(currentSkin, 0, skins.Length);
+        currentSkin = Mathf.Clamp(currentSkin, 0, skins.Length - 1);
         return price[currentSkin];
         
     }

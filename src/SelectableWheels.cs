@@ -64,7 +64,7 @@ public class SelectableWheels : MonoBehaviour {
     }
 
     public int GetCurrentPrice () {
-        currentWheels = Mathf.Clamp(currentWheels, 0, wheels.Length);
+        currentWheels = Mathf.Clamp(currentWheels, 0, wheels.Length - 1);
         return price[currentWheels];
         
     }

@@ -184,6 +184,9 @@ public class GarageTests : SceneTest
     [Fact]
     public void WheelsAreBoughtForEveryCarAndShownOnAStartingCar()
     {
+        SelectableWheels oneSet = cars[2].GetComponent<SelectableWheels>();
+        oneSet.wheels = oneSet.wheels.Take(1).ToArray();
+        oneSet.price = new[] { 0 };
         GarageController garage = Open(200);
         WheelGarageController wheels = garage.GetComponent<WheelGarageController>();
         wheels.OnBtnSelectWheel(1);
@@ -202,6 +205,11 @@ public class GarageTests : SceneTest
         Assert.True(garage.GetCurrentCar().GetComponent<SelectableWheels>().wheels[1].wheelsSet[3].activeSelf);
         Assert.True(wheels.buttonSelect.activeSelf);
         Assert.Equal("Money: 0 Coins", Text(wheels.textMoney));
+        garage.OnBtnNext();
+        Scenes.Frames(1);
+        wheels.dialogBuying.SetActive(false);
+        wheels.OnBtnBuy();
+        Assert.True(wheels.dialogBuying.activeSelf);
 
         SelectableWheels started = RestartedLevelCar().GetComponent<SelectableWheels>();
         Assert.True(started.wheels[1].wheelsSet[0].activeSelf);
@@ -228,8 +236,12 @@ public class GarageTests : SceneTest
         Host.SetTouches(new Touch { phase = TouchPhase.Moved, position = new Vector2(-50, 0), deltaPosition = new Vector2(-50, 0) },
             new Touch { phase = TouchPhase.Moved, position = new Vector2(50, 0), deltaPosition = new Vector2(50, 0) });
         Scenes.Frames(1);
-        Vector3 p = cam.position;
-        Assert.Equal(2.5, System.Math.Sqrt(p.x * p.x + p.y * p.y + p.z * p.z), 3);
+        double Gap() { Vector3 p = cam.position; return System.Math.Sqrt(p.x * p.x + p.y * p.y + p.z * p.z); }
+        Assert.Equal(1.5, Gap(), 3);
+        Host.SetTouches(new Touch { phase = TouchPhase.Moved, position = new Vector2(-10, 0), deltaPosition = new Vector2(60, 0) },
+            new Touch { phase = TouchPhase.Moved, position = new Vector2(10, 0), deltaPosition = new Vector2(-60, 0) });
+        Scenes.Frames(1);
+        Assert.Equal(0.5, Gap(), 3);
 
         turn = cam.eulerAngles.y;
         Scenes.Frames(45);
