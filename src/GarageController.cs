@@ -43,7 +43,7 @@ public class GarageController : MonoBehaviour
         GameObject go = null;
         foreach (GameObject prefab in carPrefabs)
         {
-            go = Instantiate(prefab, spawnPoint.position, spawnPoint.rotation) as GameObject;
+            go = Instantiate(prefab, spawnPoint.position, spawnPoint.rotation);
             go.SetActive(false);
             cars.Add(go);
         }
