@@ -40,9 +40,9 @@ public class Falling : MonoBehaviour
             // pause audio.
             AudioSource[] audios = player.GetComponentsInChildren<AudioSource>();
 
-            foreach (AudioSource midiPlayer in audios)
+            foreach (AudioSource source in audios)
             {
-				midiPlayer.gameObject.SetActive(false);
+				source.gameObject.SetActive(false);
             }
 			musicPlayerInGame = musicPlayer.transform.GetChild(0).GetComponent<AudioSource>();
 			musicPlayerInGame.Stop();
